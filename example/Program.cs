@@ -7,7 +7,7 @@ using UnityEngine.UI;
 Engine.Start(Menu, Level);
 for (string line; !Application.hasQuit && (line = Console.ReadLine()) != null;)
 {
-    Program.Do(line);
+    Do(line);
     var shown = Engine.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Text>()?.text ?? (g.name is "GameOverPanel" or "PausePanel" or "Shield" ? g.name : null));
     var ball = GameObject.FindGameObjectWithTag("Player")?.transform.position;
     Console.WriteLine($"scene {Engine.scene} | {string.Join(" | ", shown.OfType<string>())} | ball {ball?.x:F2} {ball?.y:F2} | {Camera.main?.backgroundColor}");
