@@ -13,7 +13,6 @@ public class GameTests
     {
         Console.SetOut(printed);
         Time.timeScale = 1;
-        Ball.StartPower = false;
         SoundBack.instance = null;
         Engine.Start(Program.Menu, Program.Level);
         Do("press Play");
@@ -154,8 +153,10 @@ public class GameTests
         Do("run 100");
         var ball = Player;
         var view = Camera.main.transform.position.y;
+        Ball.StartPower = true;
         At(0, view - 6);
-        Assert.True(view > 3 && ball != Player);
+        Do("run 1");
+        Assert.True(view > 3 && ball != Player && !Ball.StartPower);
     }
 
     [Fact]

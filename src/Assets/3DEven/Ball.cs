@@ -15,6 +15,7 @@ public class Ball : MonoBehaviour
     {
         powertempcount = powercount;
         OnMouse.canforce = true;
+        StartPower = false;
     }
     private void Update()
     {
