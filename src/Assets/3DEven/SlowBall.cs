@@ -3,7 +3,7 @@ using UnityEngine;
 public class SlowBall : MonoBehaviour
 {
     public float SlowGravity;
-    float GravityScle;
+    float NormalDrag;
     Rigidbody2D rb;
     bool CanSlow;
     // Use this for initialization
@@ -11,7 +11,7 @@ public class SlowBall : MonoBehaviour
     {
         rb = GetComponent<Rigidbody2D>();
         if (rb != null)
-            GravityScle = rb.drag;
+            NormalDrag = rb.drag;
 
     }
 
@@ -32,7 +32,7 @@ public class SlowBall : MonoBehaviour
         }
         else
         {
-            rb.drag = GravityScle;
+            rb.drag = NormalDrag;
         }
     }
 }
