@@ -6,8 +6,6 @@ public class CameraFollow : MonoBehaviour
     public Transform Target;
     public Vector3 offset;
     public float cameraSpeed;
-    Vector3 temp;
-    bool canmove;
 
     private void LateUpdate()
     {
